@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ArcadeTests : HostTest
+{
+    GameManagerArcade manager;
+    PlayerArcade player;
+
+    static List<EnemyArcade> Enemies => UnityEngine.Object.FindObjectsOfType<EnemyArcade>().ToList();
+    static UIInfo Info => Find<UIInfo>("UIInfo");
+    static List<string> Offers => Find<UIUpgrade>("UIUpgrade").texts.Select(t => t.text).ToList();
+
+    static int Count(string name)
+    {
+        return Engine.Objects.Count(o => o.name == name);
+    }
+
+    // From the camp's warp into the arcade, whose first frame spawns the first wave.
+    void EnterArcade()
+    {
+        Host.Start();
+        Walk(0, -6);
+        Host.Press("GoToArcade");
+        Host.Wait(Host.Step);
+        manager = Find<GameManagerArcade>("GameManager");
+        player = Find<PlayerArcade>("Player");
+    }
+
+    // Frames until done, taking at each level-up the first offer that is not the shield.
+    static bool Play(float seconds, Func<bool> done)
+    {
+        for (int i = 0; i < seconds / Host.Step; i++)
+        {
+            if (done())
+            {
+                return true;
+            }
+            if (Shown("UIUpgrade") && Time.timeScale == 0)
+            {
+                Host.Press("Upgrade" + Offers.FindIndex(offer => offer != "Shield"));
+            }
+            else
+            {
+                Host.Wait(Host.Step);
+            }
+        }
+        return done();
+    }
+
+    bool Touching(Component other, float size)
+    {
+        Vector3 d = other.transform.position - player.transform.position;
+        return Math.Abs(d.x) * 2 < 1 + size && Math.Abs(d.y) * 2 < 1 + size;
+    }
+
+    // Right clicks until the player stands there: a collision stops a walk.
+    void Reach(float x, float y)
+    {
+        Vector3 target = new Vector3(x, y, 0);
+        for (int i = 0; i < 20 && Vector3.Distance(player.transform.position, target) > 0.01f; i++)
+        {
+            Host.Click(1, x, y);
+            Play(1, () => Vector3.Distance(player.transform.position, target) < 0.01f);
+        }
+    }
+
+    static bool InReach(EnemyArcade enemy, PlayerArcade player)
+    {
+        return Math.Abs(enemy.miniQuad.x - player.x) <= 1 && Math.Abs(enemy.miniQuad.y - player.y) <= 1;
+    }
+
+    [Fact]
+    public void WavesSpawnAroundThePlayerEachInterval()
+    {
+        EnterArcade();
+        Assert.Equal(8, Count("EnemyBasic(Clone)"));
+        Assert.All(Enemies, e => Assert.True(Math.Max(Math.Abs(e.transform.position.x), Math.Abs(e.transform.position.y)) > 12.5f));
+
+        manager.waveSpawned = 30;
+        Host.Wait(9.4f);
+        Assert.Equal(0, Count("EnemyBoss(Clone)"));
+        Host.Wait(0.2f);
+        Assert.Equal(new[] { 2, 1, 1, 1 }, new[] { "EnemyShooter(Clone)", "EnemyExplosive(Clone)", "EnemyDivision(Clone)", "EnemyBoss(Clone)" }.Select(Count));
+        Assert.Equal(25 * 30, Find<EnemyArcade>("EnemyBoss(Clone)").life);
+        Assert.Equal(31, manager.waveSpawned);
+    }
+
+    [Fact]
+    public void RightClickWalks()
+    {
+        EnterArcade();
+        Host.Click(0, 3, 4);
+        Host.Wait(0.5f);
+        Assert.Equal(Vector3.zero, player.transform.position);
+        Host.Click(1, 3, 4);
+        Host.Wait(2.1f);
+        Assert.Equal(new Vector3(3, 4, 0), player.transform.position);
+    }
+
+    [Fact]
+    public void SquaresTrackEnemiesAndPlayerNearEnemiesChaseAndShootersHit()
+    {
+        EnterArcade();
+        Assert.Equal((4, 4, 4, 4), (manager.x, manager.y, player.x, player.y));
+        player.life = 100;
+        Host.Wait(5);
+        Assert.All(Enemies, e =>
+        {
+            Assert.Contains(e, e.miniQuad.listEnemy);
+            Assert.Equal(Math.Abs(e.miniQuad.x - 4) <= 2 && Math.Abs(e.miniQuad.y - 4) <= 2, e.GetComponent<EnemyBasicMoveArcade>().accurateFollow);
+        });
+
+        manager.waveSpawned = 6;
+        Assert.True(Play(30, () => Shown("SlimeProjectileSimple(Clone)")));
+        GameObject projectile = GameObject.Find("SlimeProjectileSimple(Clone)");
+        Vector3 last = projectile.transform.position;
+        int life = player.life;
+        Play(7, () =>
+        {
+            if (projectile != null)
+            {
+                last = projectile.transform.position;
+                life = player.life;
+            }
+            return projectile == null;
+        });
+        Assert.True(Vector3.Distance(last, player.transform.position) < 1, "the projectile reached the player");
+        Assert.True(player.life < life);
+
+        Reach(5.5f, 0);
+        Assert.Equal((5, 4, 5, 4), (manager.x, manager.y, player.x, player.y));
+    }
+
+    [Fact]
+    public void FireBallKillsTheClosestEnemyInReachForExpAndScore()
+    {
+        EnterArcade();
+        Assert.True(Play(15, () => Shown("FireBall(Clone)")));
+        EnemyArcade target = Enemies.Single(e => e.fictiveLife <= 0);
+        Assert.Same(Enemies.Where(e => InReach(e, player)).OrderBy(e => Vector3.Distance(e.transform.position, player.transform.position)).First(), target);
+
+        Assert.True(Play(5, () => target == null));
+        Assert.Equal("2 / 20", Text("textExp"));
+        Assert.Equal(2, manager.score);
+    }
+
+    [Fact]
+    public void LevelUpPausesAndAPressedOfferAppliesAndResumes()
+    {
+        EnterArcade();
+        player.life = 100;
+        Assert.True(Play(60, () => Shown("UIUpgrade")));
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("Lv.1", Text("textLevel"));
+        Vector3 frozen = Enemies[0].transform.position;
+        Host.Wait(1);
+        Assert.Equal(frozen, Enemies[0].transform.position);
+
+        string offer = Offers[0];
+        float before = Stat(offer);
+        Assert.True(Host.Press("Upgrade0"));
+        Assert.NotEqual(before, Stat(offer));
+        Assert.False(Shown("UIUpgrade"));
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    float Stat(string offer)
+    {
+        switch (offer.Split(' ')[0])
+        {
+            case "Fire": return player.nbFireBall;
+            case "Atk": return offer.StartsWith("Atk speed") ? player.fireBallAttack.shootBasicIntervalFireBall : player.damage;
+            case "Move": return player.vitesseDeplacement;
+            case "Life": return player.life;
+            case "Shield": return player.shield + (player.shieldGo.activeSelf ? 10 : 0);
+            case "Glacial": return player.glacialAura + (player.glacialAuraGo.activeSelf ? 10 : 0);
+            case "Light": return player.lightStrike + (player.lightStrikeAttack.enabled ? 10 : 0);
+            case "Balle": return player.balleOmbreLv + (player.balleOmbreAttack.enabled && Shown("imgBalleOmbreCd") ? 10 : 0);
+            default: return player.souffleDraconiqueAttack.enabled && Shown("imgDragonSouffleCd") ? 1 : 0;
+        }
+    }
+
+    [Fact]
+    public void BossLifeBarScalesAndItsDeathOffersBossRewards()
+    {
+        EnterArcade();
+        player.life = 100;
+        player.damage = 100;
+        player.nbFireBall = 4;
+        manager.waveSpawned = 10;
+        Assert.True(Play(15, () => Shown("EnemyBoss(Clone)")));
+        UIBossLife boss = Find<UIBossLife>("EnemyBoss(Clone)");
+        Assert.Equal(250, boss.boss.initialLife);
+        boss.GetComponent<EnemyBasicMoveArcade>().speed = 0;
+        Play(1, () => boss.boss.miniQuad != null);
+        int x = boss.boss.miniQuad.x - Math.Sign(boss.boss.miniQuad.x - 4);
+        int y = boss.boss.miniQuad.y - Math.Sign(boss.boss.miniQuad.y - 4);
+        Reach((x - 4) * 5, 0);
+        Reach((x - 4) * 5, (y - 4) * 5);
+        Assert.True(Play(20, () => boss.boss.life < 250));
+        Assert.InRange(boss.boss.life, 1, 249);
+        Assert.Equal(boss.boss.life / 500f, boss.life.transform.localScale.x, 3);
+
+        Assert.True(Play(30, () => boss == null));
+        Assert.Equal(0, Time.timeScale);
+        Assert.Subset(new HashSet<string> { "Glacial aura +1", "Light strike +1", "Balle Ombre", "Souffle draconique" }, Offers.ToHashSet());
+        string offer = Offers[0];
+        float before = Stat(offer);
+        Assert.True(Host.Press("Upgrade0"));
+        Assert.True(Stat(offer) > before, offer);
+        Assert.Equal(1, Time.timeScale);
+    }
+}
