@@ -106,8 +106,7 @@ public static class Host
         {
             return false;
         }
-        button.onClick.Invoke();
-        Engine.Frame(Step);
+        Engine.Frame(Step, button.onClick.Invoke);
         return true;
     }
 

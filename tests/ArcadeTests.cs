@@ -50,10 +50,19 @@ public class ArcadeTests : HostTest
         return done();
     }
 
-    bool Touching(Component other, float size)
+    // Whether a box of that size overlaps the player's, or the player's aura (mine 6).
+    bool Touching(Component other, float size, float mine = 1)
     {
         Vector3 d = other.transform.position - player.transform.position;
-        return Math.Abs(d.x) * 2 < 1 + size && Math.Abs(d.y) * 2 < 1 + size;
+        return Math.Abs(d.x) * 2 < mine + size && Math.Abs(d.y) * 2 < mine + size;
+    }
+
+    // Stops every enemy where it stands, so that its square stays the same.
+    static List<EnemyArcade> Freeze()
+    {
+        Enemies.ForEach(e => e.GetComponent<EnemyBasicMoveArcade>().speed = 0);
+        Host.Wait(Host.Step);
+        return Enemies;
     }
 
     // Right clicks until the player stands there: a collision stops a walk.
@@ -211,6 +220,189 @@ public class ArcadeTests : HostTest
         float before = Stat(offer);
         Assert.True(Host.Press("Upgrade0"));
         Assert.True(Stat(offer) > before, offer);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void LightStrikeStrikesAnEnemyInReachOnceUnlocked()
+    {
+        EnterArcade();
+        player.fireBallAttack.enabled = false;
+        player.life = 100;
+        Play(6, () => false);
+        Assert.Equal(0, Count("LightStrike(Clone)"));
+
+        player.lightStrike = 1;
+        player.lightStrikeAttack.enabled = true;
+        List<(EnemyArcade enemy, Vector3 position)> before = null;
+        Assert.True(Play(10, () =>
+        {
+            bool struck = Shown("LightStrike(Clone)");
+            before = struck ? before : Enemies.Select(e => (e, e.transform.position)).ToList();
+            return struck;
+        }));
+        Vector3 strike = GameObject.Find("LightStrike(Clone)").transform.position;
+        Assert.True(before.Single(b => b.position.Equals(strike)).enemy == null);
+        Assert.True(manager.score > 0);
+    }
+
+    [Theory]
+    [InlineData(0, 1)]
+    [InlineData(1, 3)]
+    [InlineData(2, 5)]
+    public void BalleOmbreOnZHitsTheTargetsSquareAndMoreSquaresByLevel(int level, int zones)
+    {
+        EnterArcade();
+        player.fireBallAttack.enabled = false;
+        player.balleOmbreAttack.enabled = true;
+        player.balleOmbreLv = level;
+        Host.Key(KeyCode.Z);
+        Assert.Equal(0, Count("BalleOmbre(Clone)"));
+        Assert.Equal(0, Info.cdBalleOmbre.fillAmount);
+
+        Assert.True(Play(10, () => player.SearchTarget() != null));
+        List<EnemyArcade> enemies = Freeze();
+        MiniQuad square = player.SearchTarget().miniQuad;
+        List<bool> hit = enemies.Select(e =>
+        {
+            int dx = Math.Abs(e.miniQuad.x - square.x);
+            int dy = Math.Abs(e.miniQuad.y - square.y);
+            return dx + dy == 0 || level == 1 && dy == 0 && dx == 1 || level == 2 && dx + dy == 1;
+        }).ToList();
+        Host.Key(KeyCode.Z);
+        Assert.Equal(1, Count("BalleOmbre(Clone)"));
+        Assert.True(Info.cdBalleOmbre.fillAmount > 0.99f);
+
+        Assert.True(Play(3, () => Count("ZoneOmbre(Clone)") > 0));
+        Assert.Equal(zones, Count("ZoneOmbre(Clone)"));
+        Assert.Equal(hit, enemies.Select(e => e == null));
+    }
+
+    [Fact]
+    public void SouffleDraconiqueOnABurnsTheEnemiesInsideIt()
+    {
+        EnterArcade();
+        player.fireBallAttack.enabled = false;
+        player.souffleDraconiqueAttack.enabled = true;
+        Assert.True(Play(10, () => player.SearchTarget() != null && Vector3.Distance(player.SearchTarget().transform.position, player.transform.position) < 5.5f));
+        List<EnemyArcade> enemies = Freeze();
+        Vector3 toward = (player.SearchTarget().transform.position - player.transform.position).normalized;
+        Host.Key(KeyCode.A);
+        GameObject souffle = GameObject.Find("SouffleDraconique(Clone)");
+        Assert.True(Vector3.Distance(player.transform.position + toward * 4, souffle.transform.position) < 0.001f);
+        Assert.True(Info.cdSouffleDraco.fillAmount > 0.99f);
+
+        List<bool> inside = enemies.Select(e => Math.Abs(e.transform.position.x - souffle.transform.position.x) < 2.5f && Math.Abs(e.transform.position.y - souffle.transform.position.y) < 2.5f).ToList();
+        Assert.Contains(true, inside);
+        Host.Wait(Host.Step);
+        Assert.Equal(inside, enemies.Select(e => e == null));
+        Host.Wait(0.3f);
+        Assert.False(Shown("SouffleDraconique(Clone)"));
+    }
+
+    [Fact]
+    public void ShieldTakesOneHitInsteadOfThePlayerAndChargesAgain()
+    {
+        EnterArcade();
+        player.fireBallAttack.enabled = false;
+        player.life = 100;
+        player.shield = 5;
+        player.shieldGo.SetActive(true);
+        Host.Wait(Host.Step);
+        ShieldArcade shield = player.shieldGo.GetComponent<ShieldArcade>();
+        Assert.True(shield.activated && shield.GetComponent<SpriteRenderer>().enabled);
+
+        int contacts = 0;
+        List<EnemyArcade> touching = new List<EnemyArcade>();
+        Assert.True(Play(20, () =>
+        {
+            contacts += touching.Count(e => e == null);
+            touching = Enemies.Where(e => Touching(e, 1)).ToList();
+            return !shield.activated;
+        }));
+        Assert.Equal(100 - (contacts - 1), player.life);
+        Assert.False(shield.GetComponent<SpriteRenderer>().enabled);
+        Assert.False(Play(9.8f, () => shield.activated));
+        Assert.True(Play(0.4f, () => shield.activated));
+    }
+
+    [Fact]
+    public void GlacialAuraSlowsEnemiesInsideAndGivesTheirSpeedBack()
+    {
+        EnterArcade();
+        player.fireBallAttack.enabled = false;
+        player.glacialAura = 1;
+        player.glacialAuraGo.SetActive(true);
+        EnemyArcade enemy = null;
+        Assert.True(Play(10, () => (enemy = Enemies.FirstOrDefault(e => Touching(e, 1, 6))) != null));
+        EnemyBasicMoveArcade move = enemy.GetComponent<EnemyBasicMoveArcade>();
+        Assert.True(Play(1, () => move.speed < 1.5f));
+        Assert.Equal(1.35f, move.speed, 4);
+
+        Vector3 away = player.transform.position + (player.transform.position - enemy.transform.position).normalized * 15;
+        for (int i = 0; i < 8 && Touching(enemy, 1, 6); i++)
+        {
+            Host.Click(1, away.x, away.y);
+            Play(1, () => !Touching(enemy, 1, 6));
+        }
+        Host.Wait(Host.Step);
+        Assert.Equal(1.5f, move.speed, 4);
+    }
+
+    [Fact]
+    public void ContactsProjectilesAndExplosionsCostLifeAndDivisionSplits()
+    {
+        EnterArcade();
+        player.fireBallAttack.enabled = false;
+        player.life = 100;
+        manager.waveSpawned = 26;
+        int contacts = 0, projectiles = 0, explosions = 0;
+        List<UnityEngine.Object> touching = new List<UnityEngine.Object>();
+        HashSet<object> seen = new HashSet<object>(ReferenceEqualityComparer.Instance);
+        List<EnemyArcade> divisions = new List<EnemyArcade>();
+        int smalls = 0;
+        bool Account()
+        {
+            contacts += touching.Count(o => o is EnemyArcade && o == null);
+            projectiles += touching.Count(o => o is SlimeProjectileSimple && o == null);
+            touching = Enemies.Where(e => Touching(e, e.GetComponent<Collider2D>().size.x)).Cast<UnityEngine.Object>()
+                .Concat(UnityEngine.Object.FindObjectsOfType<SlimeProjectileSimple>().Where(p => Touching(p, 0.5f))).ToList();
+            explosions += UnityEngine.Object.FindObjectsOfType<ExplosionSlime>().Count(x => Touching(x, 3) && seen.Add(x));
+            smalls += Enemies.Count(e => e.gameObject.name == "EnemyDivisionSmall(Clone)" && seen.Add(e));
+            divisions.AddRange(Enemies.Where(e => e.gameObject.name == "EnemyDivision(Clone)" && seen.Add(e)));
+            return explosions > 0 && projectiles > 0 && divisions.Any(d => d == null);
+        }
+        Assert.True(Play(60, Account));
+        Play(0.5f, () => !Account());
+        Assert.Equal(100 - contacts - projectiles - 2 * explosions, player.life);
+        Assert.Equal(2 * divisions.Count(d => d == null), smalls);
+    }
+
+    [Fact]
+    public void DeathShowsTheScoreAndPausesThenRetryOrGoToCamp()
+    {
+        EnterArcade();
+        player.life = 1;
+        int score = 0;
+        Assert.True(Play(20, () =>
+        {
+            bool dead = Shown("UIClose");
+            score = dead ? score : manager.score;
+            return dead;
+        }));
+        Assert.Equal(0, Time.timeScale);
+        Assert.StartsWith("Score\n", Text("textScore"));
+        Assert.InRange(int.Parse(Text("textScore").Substring(6)), score, manager.score);
+        Assert.Equal(Color.red, player.imgLife.color);
+
+        Assert.True(Host.Press("Retry"));
+        Assert.EndsWith("scene ArcadeScene\n", output.ToString());
+        Assert.Equal(1, Time.timeScale);
+        Host.Wait(Host.Step);
+        Find<PlayerArcade>("Player").life = 1;
+        Assert.True(Play(20, () => Shown("UIClose")));
+        Assert.True(Host.Press("GoToCamp"));
+        Assert.EndsWith("scene CampScene\n", output.ToString());
         Assert.Equal(1, Time.timeScale);
     }
 }
