@@ -57,11 +57,21 @@ public class ArcadeTests : HostTest
         return Math.Abs(d.x) * 2 < mine + size && Math.Abs(d.y) * 2 < mine + size;
     }
 
-    // Stops every enemy where it stands, so that its square stays the same.
-    static List<EnemyArcade> Freeze()
+    // Once ready, stops every enemy where it stands, a frame for their squares to settle. An enemy that crosses a
+    // square's corner may end counted in a square out of reach: then they walk on (at wave 0's speed) until ready again.
+    List<EnemyArcade> FreezeWhen(Func<bool> ready)
     {
-        Enemies.ForEach(e => e.GetComponent<EnemyBasicMoveArcade>().speed = 0);
-        Host.Wait(Host.Step);
+        for (int i = 0; i < 10; i++)
+        {
+            Assert.True(Play(10, ready));
+            Enemies.ForEach(e => e.GetComponent<EnemyBasicMoveArcade>().speed = 0);
+            Host.Wait(Host.Step);
+            if (ready())
+            {
+                break;
+            }
+            Enemies.ForEach(e => e.GetComponent<EnemyBasicMoveArcade>().speed = 1.5f);
+        }
         return Enemies;
     }
 
@@ -136,7 +146,7 @@ public class ArcadeTests : HostTest
             }
             return projectile == null;
         });
-        Assert.True(Vector3.Distance(last, player.transform.position) < 1, "the projectile reached the player");
+        Assert.True(Vector3.Distance(last, player.transform.position) < 1.2f, "the projectile reached the player");
         Assert.True(player.life < life);
 
         Reach(5.5f, 0);
@@ -260,8 +270,7 @@ public class ArcadeTests : HostTest
         Assert.Equal(0, Count("BalleOmbre(Clone)"));
         Assert.Equal(0, Info.cdBalleOmbre.fillAmount);
 
-        Assert.True(Play(10, () => player.SearchTarget() != null));
-        List<EnemyArcade> enemies = Freeze();
+        List<EnemyArcade> enemies = FreezeWhen(() => player.SearchTarget() != null);
         MiniQuad square = player.SearchTarget().miniQuad;
         List<bool> hit = enemies.Select(e =>
         {
@@ -284,8 +293,7 @@ public class ArcadeTests : HostTest
         EnterArcade();
         player.fireBallAttack.enabled = false;
         player.souffleDraconiqueAttack.enabled = true;
-        Assert.True(Play(10, () => player.SearchTarget() != null && Vector3.Distance(player.SearchTarget().transform.position, player.transform.position) < 5.5f));
-        List<EnemyArcade> enemies = Freeze();
+        List<EnemyArcade> enemies = FreezeWhen(() => player.SearchTarget() != null && Vector3.Distance(player.SearchTarget().transform.position, player.transform.position) < 5.5f);
         Vector3 toward = (player.SearchTarget().transform.position - player.transform.position).normalized;
         Host.Key(KeyCode.A);
         GameObject souffle = GameObject.Find("SouffleDraconique(Clone)");

@@ -5,6 +5,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
 
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy && !destroyed;
+        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 }
