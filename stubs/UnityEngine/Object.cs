@@ -46,7 +46,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(GameObject target)
         {
-            target.transform.root.gameObject.kept = true;
+            target.kept = true;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
