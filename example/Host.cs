@@ -124,6 +124,10 @@ public static class Host
         foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             text.Append(o.name + " " + o.transform.position);
+            if (!o.transform.localScale.Equals(Vector3.one))
+            {
+                text.Append(" scale " + o.transform.localScale);
+            }
             TextMeshProUGUI label = o.GetComponent<TextMeshProUGUI>();
             Image image = o.GetComponent<Image>();
             SpriteRenderer renderer = o.GetComponent<SpriteRenderer>();

@@ -202,6 +202,11 @@ public class ArcadeTests : HostTest
         }
     }
 
+    private static string BossLifeShown()
+    {
+        return Host.Show().Split('\n').Single(line => line.StartsWith("BossLife ")).TrimEnd();
+    }
+
     [Fact]
     public void BossLifeBarScalesAndItsDeathOffersBossRewards()
     {
@@ -213,6 +218,7 @@ public class ArcadeTests : HostTest
         Assert.True(Play(15, () => Shown("EnemyBoss(Clone)")));
         UIBossLife boss = Find<UIBossLife>("EnemyBoss(Clone)");
         Assert.Equal(250, boss.boss.initialLife);
+        Assert.EndsWith(" scale (0.50, 0.50, 1.00)", BossLifeShown());
         boss.GetComponent<EnemyBasicMoveArcade>().speed = 0;
         Play(1, () => boss.boss.miniQuad != null);
         int x = boss.boss.miniQuad.x - Math.Sign(boss.boss.miniQuad.x - 4);
@@ -221,7 +227,7 @@ public class ArcadeTests : HostTest
         Reach((x - 4) * 5, (y - 4) * 5);
         Assert.True(Play(20, () => boss.boss.life < 250));
         Assert.InRange(boss.boss.life, 1, 249);
-        Assert.Equal(boss.boss.life / 500f, boss.life.transform.localScale.x, 3);
+        Assert.EndsWith(FormattableString.Invariant($" scale ({boss.boss.life / 500f:0.00}, 0.50, 1.00)"), BossLifeShown());
 
         Assert.True(Play(30, () => boss == null));
         Assert.Equal(0, Time.timeScale);
