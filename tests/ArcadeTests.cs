@@ -164,6 +164,20 @@ public class ArcadeTests : HostTest
         Assert.True(Play(5, () => target == null));
         Assert.Equal("2 / 20", Text("textExp"));
         Assert.Equal(2, manager.score);
+
+        // While fire balls fly to the enemies in the player's square, the next goes for one in a square around.
+        player.life = 100;
+        player.fireBallAttack.enabled = false;
+        List<EnemyArcade> mine = manager.miniQuad[player.x, player.y].GetComponent<MiniQuad>().listEnemy;
+        FreezeWhen(() => mine.Count is 1 or 2 && mine.All(e => Vector3.Distance(e.transform.position, player.transform.position) > 1.5f)
+            && Enemies.Any(e => !mine.Contains(e) && InReach(e, player)));
+        List<EnemyArcade> dying = mine.ToList();
+        player.fireBallAttack.enabled = true;
+        player.nbFireBall = 4;
+        player.fireBallAttack.shootBasicIntervalFireBall = 0.2f;
+        Assert.True(Play(1, () => dying.All(e => e.fictiveLife <= 0)));
+        Assert.True(Play(0.1f, () => Enemies.Any(e => !dying.Contains(e) && e.fictiveLife <= 0)));
+        Assert.All(dying, e => Assert.True(e != null));
     }
 
     [Fact]

@@ -168,7 +168,7 @@ public class PlayerArcade : MonoBehaviour
                 return tmp;
             }
         }
-        else if (x != 0 && y != 0 && x != 8 && y != 8)
+        if (x != 0 && y != 0 && x != 8 && y != 8)
         {
             tmpList.AddRange(manager.miniQuad[x - 1, y - 1].GetComponent<MiniQuad>().listEnemy);
             tmpList.AddRange(manager.miniQuad[x - 1, y].GetComponent<MiniQuad>().listEnemy);
