@@ -18,7 +18,7 @@ public class EnemyBasicMoveArcade : MonoBehaviour
     public GameObject simpleProjectile;
     void Start()
     {
-        player = GameObject.Find("Player").gameObject;
+        player = GameObject.Find("Player");
         canShoot = true;
         intervalShoot = 2;
     }

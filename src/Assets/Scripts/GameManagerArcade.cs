@@ -262,7 +262,7 @@ public class GameManagerArcade : MonoBehaviour
         textExp.text = this.exp.ToString() + " / " + expToLevelUp.ToString();
 
         textLevel.text = "Lv." + level.ToString();
-        targetFillAmount = (float)exp / (float)expToLevelUp;
+        targetFillAmount = (float)exp / expToLevelUp;
         imageToFill.fillAmount = targetFillAmount;
     }
 }

@@ -10,7 +10,7 @@ public class UIBossLife : MonoBehaviour
     {
         if (boss.life > 0)
         {
-            float pourcentage = (float)boss.life / (float)boss.initialLife;
+            float pourcentage = (float)boss.life / boss.initialLife;
             pourcentage /= 2;
             life.transform.localScale = new Vector3(pourcentage, 0.5f, 1);
         }
@@ -18,6 +18,6 @@ public class UIBossLife : MonoBehaviour
 
     private void OnDestroy()
     {
-        GameObject.Find("GameManager").gameObject.GetComponent<GameManagerArcade>().uiUpgrade.SelectUpgradeBoss();
+        GameObject.Find("GameManager").GetComponent<GameManagerArcade>().uiUpgrade.SelectUpgradeBoss();
     }
 }
