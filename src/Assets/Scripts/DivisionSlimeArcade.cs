@@ -14,9 +14,7 @@ public class DivisionSlimeArcade : MonoBehaviour
         {
             EnemyArcade enemy = Instantiate(objectToSpawn, this.transform.position, Quaternion.identity).GetComponent<EnemyArcade>();
             enemy.GetComponent<EnemyBasicMoveArcade>().Init(1.5f, 9.5f);
-            int tmp = _gameManager.waveSpawned / 4;
-            int hp = 1 + tmp;
-            enemy.Initialisation(hp);
+            enemy.Initialisation(1 + _gameManager.waveSpawned / 4);
         }
     }
 }

@@ -150,9 +150,7 @@ public class GameManagerArcade : MonoBehaviour
                     EnemyArcade enemy = Instantiate(enemyShooter, spawnPos, Quaternion.identity).GetComponent<EnemyArcade>();
                     enemy.GetComponent<EnemyBasicMoveArcade>().Init(1f, 8.5f);
                     enemy.GetComponent<EnemyBasicMoveArcade>().isSlimeShooter = true;
-                    int tmp = waveSpawned / 4;
-                    int hp = 1 + tmp;
-                    enemy.Initialisation(hp);
+                    enemy.Initialisation(1 + waveSpawned / 4);
                 }
             }
 
@@ -162,9 +160,7 @@ public class GameManagerArcade : MonoBehaviour
                 {
                     EnemyArcade enemy = Instantiate(enemyExplosive, spawnPos, Quaternion.identity).GetComponent<EnemyArcade>();
                     enemy.GetComponent<EnemyBasicMoveArcade>().Init(1.75f, 11f);
-                    int tmp = waveSpawned / 4;
-                    int hp = 1 + tmp;
-                    enemy.Initialisation(hp);
+                    enemy.Initialisation(1 + waveSpawned / 4);
                 }
             }
 
@@ -174,18 +170,14 @@ public class GameManagerArcade : MonoBehaviour
                 {
                     EnemyArcade enemy = Instantiate(enemyDivision, spawnPos, Quaternion.identity).GetComponent<EnemyArcade>();
                     enemy.GetComponent<EnemyBasicMoveArcade>().Init(1.5f, 9.5f);
-                    int tmp = waveSpawned / 4;
-                    int hp = 1 + tmp;
-                    enemy.Initialisation(hp);
+                    enemy.Initialisation(1 + waveSpawned / 4);
                 }
             }
 
             EnemyArcade e = Instantiate(enemyBasic, spawnPos, Quaternion.identity).GetComponent<EnemyArcade>();
             e.GetComponent<EnemyBasicMoveArcade>().Init(1.5f, 9.5f);
 
-            int temp = waveSpawned / 4;
-            int pv = 1 +temp;
-            e.Initialisation(pv);
+            e.Initialisation(1 + waveSpawned / 4);
         }
 
         if (waveSpawned % 10 == 0 && waveSpawned != 0)

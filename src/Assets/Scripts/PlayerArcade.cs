@@ -181,9 +181,7 @@ public class PlayerArcade : MonoBehaviour
 
             if (tmpList.Count > 0)
             {
-                EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                return temp;
+                return GetClosestEnemy(tmpList);
             }
         }
         else if (x == 0 && y == 0 || x == 0 && y == 8)
@@ -196,9 +194,7 @@ public class PlayerArcade : MonoBehaviour
 
                 if (tmpList.Count > 0)
                 {
-                    EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                    return temp;
+                    return GetClosestEnemy(tmpList);
                 }
             }
             else if (y == 8)
@@ -209,9 +205,7 @@ public class PlayerArcade : MonoBehaviour
 
                 if (tmpList.Count > 0)
                 {
-                    EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                    return temp;
+                    return GetClosestEnemy(tmpList);
                 }
             }
         }
@@ -225,9 +219,7 @@ public class PlayerArcade : MonoBehaviour
 
                 if (tmpList.Count > 0)
                 {
-                    EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                    return temp;
+                    return GetClosestEnemy(tmpList);
                 }
             }
             else if (y == 8)
@@ -238,9 +230,7 @@ public class PlayerArcade : MonoBehaviour
 
                 if (tmpList.Count > 0)
                 {
-                    EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                    return temp;
+                    return GetClosestEnemy(tmpList);
                 }
             }
         }
@@ -254,9 +244,7 @@ public class PlayerArcade : MonoBehaviour
 
             if (tmpList.Count > 0)
             {
-                EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                return temp;
+                return GetClosestEnemy(tmpList);
             }
         }
         else if (y == 8 && x != 0 && x != 8)
@@ -269,9 +257,7 @@ public class PlayerArcade : MonoBehaviour
 
             if (tmpList.Count > 0)
             {
-                EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                return temp;
+                return GetClosestEnemy(tmpList);
             }
         }
         else if (x == 0 && y != 0 && y != 8)
@@ -284,9 +270,7 @@ public class PlayerArcade : MonoBehaviour
 
             if (tmpList.Count > 0)
             {
-                EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                return temp;
+                return GetClosestEnemy(tmpList);
             }
         }
         else if (x == 8 && y != 0 && y != 8)
@@ -299,9 +283,7 @@ public class PlayerArcade : MonoBehaviour
 
             if (tmpList.Count > 0)
             {
-                EnemyArcade temp = GetClosestEnemy(tmpList);
-
-                return temp;
+                return GetClosestEnemy(tmpList);
             }
         }
         return null;
