@@ -226,7 +226,7 @@ public class PlayerArcade : MonoBehaviour
             {
                 tmpList.AddRange(manager.miniQuad[x - 1, y].GetComponent<MiniQuad>().listEnemy);
                 tmpList.AddRange(manager.miniQuad[x - 1, y - 1].GetComponent<MiniQuad>().listEnemy);
-                tmpList.AddRange(manager.miniQuad[x, y+-1].GetComponent<MiniQuad>().listEnemy);
+                tmpList.AddRange(manager.miniQuad[x, y - 1].GetComponent<MiniQuad>().listEnemy);
 
                 if (tmpList.Count > 0)
                 {
@@ -249,8 +249,8 @@ public class PlayerArcade : MonoBehaviour
         }
         else if (y == 8 && x != 0 && x != 8)
         {
-            tmpList.AddRange(manager.miniQuad[x - 1, y + -1].GetComponent<MiniQuad>().listEnemy);
-            tmpList.AddRange(manager.miniQuad[x, y+-1].GetComponent<MiniQuad>().listEnemy);
+            tmpList.AddRange(manager.miniQuad[x - 1, y - 1].GetComponent<MiniQuad>().listEnemy);
+            tmpList.AddRange(manager.miniQuad[x, y - 1].GetComponent<MiniQuad>().listEnemy);
             tmpList.AddRange(manager.miniQuad[x + 1, y - 1].GetComponent<MiniQuad>().listEnemy);
             tmpList.AddRange(manager.miniQuad[x - 1, y].GetComponent<MiniQuad>().listEnemy);
             tmpList.AddRange(manager.miniQuad[x + 1, y].GetComponent<MiniQuad>().listEnemy);
