@@ -68,15 +68,15 @@ public class PlayerCamp : MonoBehaviour
         {
             Vector3 deplacement = (positionCible - transform.position).normalized;
 
-            float distanceFacture = vitesseDeplacement * Time.deltaTime;
+            float distanceToMove = vitesseDeplacement * Time.deltaTime;
 
-            if (Vector3.Distance(transform.position, positionCible) <= distanceFacture)
+            if (Vector3.Distance(transform.position, positionCible) <= distanceToMove)
             {
                 transform.position = positionCible;
                 deplacementEnCours = false;
                 return;
             }
-            transform.position += deplacement * distanceFacture;
+            transform.position += deplacement * distanceToMove;
         }
     }
 

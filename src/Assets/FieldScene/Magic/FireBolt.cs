@@ -50,9 +50,9 @@ public class FireBolt : MonoBehaviour
 
         Vector3 dirArrow = (posTarget2 - transform.position).normalized;
 
-        float distanceFacture = speedBullet * accelerator * Time.deltaTime;
+        float distanceToMove = speedBullet * accelerator * Time.deltaTime;
 
-        if (Vector3.Distance(transform.position, posTarget2) <= distanceFacture)
+        if (Vector3.Distance(transform.position, posTarget2) <= distanceToMove)
         {
             transform.position = posTarget2;
             if (enemy != null)
@@ -63,6 +63,6 @@ public class FireBolt : MonoBehaviour
             Destroy(gameObject);
             return;
         }
-        transform.position += dirArrow * distanceFacture;
+        transform.position += dirArrow * distanceToMove;
     }
 }

@@ -51,9 +51,9 @@ public class FireBallArcade : MonoBehaviour
     {   
         Vector3 dirArrow = (enemyGo.transform.position - transform.position).normalized;
 
-        float distanceFacture = speedBullet * Time.deltaTime;
+        float distanceToMove = speedBullet * Time.deltaTime;
 
-        if (Vector3.Distance(transform.position, enemyGo.transform.position) <= distanceFacture)
+        if (Vector3.Distance(transform.position, enemyGo.transform.position) <= distanceToMove)
         {
             transform.position = enemyGo.transform.position;
             if (enemy != null)
@@ -64,6 +64,6 @@ public class FireBallArcade : MonoBehaviour
             Destroy(gameObject);
             return;
         }
-        transform.position += dirArrow * distanceFacture;
+        transform.position += dirArrow * distanceToMove;
     }
 }
